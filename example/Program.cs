@@ -103,7 +103,7 @@ public static class Program
 				break;
 			case "pause":
 			case "resume":
-				VuforiaBehaviour.Instance.OnApplicationPause(words[0] == "pause");
+				VuforiaBehaviour.Instance?.OnApplicationPause(words[0] == "pause");
 				break;
 			case "send":
 				GameObject.Find(words[1]).SendMessage(words[2], words.ElementAtOrDefault(3));
