@@ -38,9 +38,9 @@ public class JobTests
 		return string.Join(" ", go.GetComponent<Renderer>().enabled, go.GetComponent<Collider>().enabled, go.GetComponent<Animation>().isPlaying, go.GetComponent<AudioSource>().isPlaying);
 	}
 
-	string[] Printed(string prefix)
+	string[] Printed(params string[] prefixes)
 	{
-		return output.ToString().Split('\n').Where(l => l.StartsWith(prefix)).ToArray();
+		return output.ToString().Split('\n').Where(l => prefixes.Any(l.StartsWith)).ToArray();
 	}
 
 	[Fact]
@@ -170,7 +170,7 @@ public class JobTests
 	public void StartUpInitialisesTheCameraAndKeepsAutofocus()
 	{
 		Run("ar", "pause", "resume");
-		Assert.Equal(new[] { "host: unityInitialize ", "camera: Init CAMERA_DEFAULT", "camera: Start", "camera: SetFocusMode FOCUS_MODE_CONTINUOUSAUTO", "camera: SetFocusMode FOCUS_MODE_CONTINUOUSAUTO" }, Printed("host").Concat(Printed("camera")));
+		Assert.Equal(new[] { "host: unityInitialize ", "camera: Init CAMERA_DEFAULT", "camera: Start", "camera: SetFocusMode FOCUS_MODE_CONTINUOUSAUTO", "camera: SetFocusMode FOCUS_MODE_CONTINUOUSAUTO" }, Printed("host", "camera"));
 		Program.Command("send ARCamera UnBind");
 		Program.Command("resume");
 		Assert.Equal(2, Printed("camera: SetFocusMode").Length);
