@@ -79,10 +79,9 @@ namespace UnityEngine
 			pixels = new byte[width * height * 3];
 		}
 
-		// There is no renderer, so the screen reads back black.
+		// There is no renderer, so the screen reads back black, as the pixels already are.
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
-			Array.Clear(pixels);
 		}
 
 		public void Apply()
