@@ -113,6 +113,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		screenShot.Apply();
 		
 		byte[] bytes = screenShot.EncodeToJPG();
+		Destroy(screenShot);
 		//保存到sd卡
 		string path="";
 		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
@@ -145,6 +146,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		screenShot.Apply();
 		
 		byte[] bytes = screenShot.EncodeToJPG();
+		Destroy(screenShot);
 		
 		
 		string path="";

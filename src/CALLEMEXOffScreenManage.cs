@@ -38,9 +38,9 @@ public class CALLEMEXOffScreenManage : MonoBehaviour
 	public void play(){
 		GameObject go = gameObject;
 		if(go!=null){
-			// Audio plays only when both the source and the clip are set; stop needs only the
-			// source.
-			if(mySource!=null && myClip!=null){
+			// Audio plays only when both the source and the clip are set, and is not restarted
+			// while it plays; stop needs only the source.
+			if(mySource!=null && myClip!=null && !mySource.isPlaying){
 				mySource.clip = myClip;
 				mySource.GetComponent<AudioSource>().Play();
 			}

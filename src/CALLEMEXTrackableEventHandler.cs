@@ -117,8 +117,9 @@ public class CALLEMEXTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
             }
             
             // Only a real loss after a sighting hides the character or moves it on screen;
-            // repeated lost statuses do nothing.
-            if (foundFlag)
+            // repeated lost statuses do nothing, and neither does a loss once another character
+            // holds the shared slot.
+            if (foundFlag && (CALLEMEXOffScreenGlobal.offScreenManageGlobal == null || CALLEMEXOffScreenGlobal.offScreenManageGlobal == offScreenManage))
             {
                 foundFlag = false;
                 CALLEMEXOffScreenGlobal.offScreenManageGlobal = offScreenManage;

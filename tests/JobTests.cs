@@ -109,6 +109,10 @@ public class JobTests
 		Assert.Equal("False False False False", State("CatModel"));
 		Assert.Equal("Dog", Find("DogModel").transform.parent.name);
 		Assert.True(Find("DogModel").GetComponent<Renderer>().enabled);
+		Run("ar offscreen", "status Cat TRACKED", "status Dog TRACKED", "status Cat NOT_FOUND");
+		Assert.Equal("Cat", Find("CatModel").transform.parent.name);
+		Program.Command("status Cat TRACKED");
+		Assert.False(Find("DogModel").GetComponent<Renderer>().enabled);
 	}
 
 	[Fact]

@@ -8,9 +8,16 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		bool destroyed;
+
 		public static implicit operator bool(Object o)
 		{
-			return (object)o != null;
+			return (object)o != null && !o.destroyed;
+		}
+
+		public static void Destroy(Object obj)
+		{
+			obj.destroyed = true;
 		}
 	}
 
