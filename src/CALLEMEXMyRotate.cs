@@ -7,7 +7,7 @@ public class CALLEMEXMyRotate : MonoBehaviour
 {
 	private Touch oldTouch1;  //上次触摸点1(手指1) 
 	private Touch oldTouch2;  //上次触摸点2(手指2) 
-	private Vector3 angel;
+	private Vector3 angle;
 
 	// Update is called once per frame
 	void Update ()
@@ -18,12 +18,10 @@ public class CALLEMEXMyRotate : MonoBehaviour
 			// Only a single tap drags rotate, so dragging during a double tap does nothing.
 			if(tempTouch.tapCount==1){
 				Vector2 deltaPos = tempTouch.deltaPosition;  
-				float x = Mathf.Abs(deltaPos.x);  
-				float y = Mathf.Abs(deltaPos.y);  
 				// One degree per pixel: a 10 px drag to the right turns the model -10 degrees
 				// around local Y.
-				angel = Vector3.down * deltaPos.x;
-				transform.Rotate(angel,Space.Self);
+				angle = Vector3.down * deltaPos.x;
+				transform.Rotate(angle,Space.Self);
 			}
 			 
 		}else{
