@@ -40,10 +40,10 @@ public class CALLEMEXTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
         arCamera = GameObject.Find("ARCamera");
         // An object named "ARCamera" must exist in the scene, or arCamera is null and the next
         // call throws; without a config component, off-screen mode stays false.
-        CALLEMEXConfig cofigScript = (CALLEMEXConfig)arCamera.GetComponent<CALLEMEXConfig>();
-        if (cofigScript != null)
+        CALLEMEXConfig configScript = arCamera.GetComponent<CALLEMEXConfig>();
+        if (configScript != null)
         {
-            offScreen = arCamera.GetComponent<CALLEMEXConfig>().isOffScreen();
+            offScreen = configScript.isOffScreen();
         }
         
         
@@ -157,35 +157,29 @@ public class CALLEMEXTrackableEventHandler : MonoBehaviour, ITrackableEventHandl
     /// </summary>
     private void stopTracker(){
     	if(TrackerManager.Instance.GetTracker<MarkerTracker>() != null){
-			MarkerTracker mt = TrackerManager.Instance.GetTracker<MarkerTracker> ();
-			mt.Stop ();
+			TrackerManager.Instance.GetTracker<MarkerTracker>().Stop();
 		}
     	
     	if (TrackerManager.Instance.GetTracker<TextTracker>() != null){
-			TextTracker txt = TrackerManager.Instance.GetTracker<TextTracker> ();
-			txt.Stop();
+			TrackerManager.Instance.GetTracker<TextTracker>().Stop();
 		}
 		
     	if (TrackerManager.Instance.GetTracker<ObjectTracker>() != null){
-			ObjectTracker objTracker = TrackerManager.Instance.GetTracker<ObjectTracker> ();
-			objTracker.Stop ();
+			TrackerManager.Instance.GetTracker<ObjectTracker>().Stop();
 		}
 	}
 	
 	private void startTracker(){
     	if(TrackerManager.Instance.GetTracker<MarkerTracker>() != null){
-			MarkerTracker mt = TrackerManager.Instance.GetTracker<MarkerTracker> ();
-			mt.Start ();
+			TrackerManager.Instance.GetTracker<MarkerTracker>().Start();
 		}
     	
     	if (TrackerManager.Instance.GetTracker<TextTracker>() != null){
-			TextTracker txt = TrackerManager.Instance.GetTracker<TextTracker> ();
-			txt.Start();
+			TrackerManager.Instance.GetTracker<TextTracker>().Start();
 		}
 		
     	if (TrackerManager.Instance.GetTracker<ObjectTracker>() != null){
-			ObjectTracker objTracker = TrackerManager.Instance.GetTracker<ObjectTracker> ();
-			objTracker.Start ();// Start target mode
+			TrackerManager.Instance.GetTracker<ObjectTracker>().Start();// Start target mode
 		}
 	}
     #endregion // PUBLIC_METHODS
