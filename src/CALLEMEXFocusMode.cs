@@ -50,7 +50,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		// On Android the back key arrives as Escape. The quit order goes through a coroutine that
 		// waits one frame before calling the host.
 		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Home)){
-			StartCoroutine(sendOrderToAndroid((int)CALLEMEXOffScreenGlobal.MESSAGE_QUIT,"quit"));
+			StartCoroutine(sendOrderToAndroid(CALLEMEXOffScreenGlobal.MESSAGE_QUIT,"quit"));
 		}
 	}
 
@@ -107,7 +107,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		// ReadPixels has to run after the frame has finished rendering, otherwise it reads an
 		// incomplete image.
 		yield return new WaitForEndOfFrame();
-		Rect rect = new Rect(Screen.width*0,Screen.height*0,Screen.width*1f,Screen.height*1f);
+		Rect rect = new Rect(0,0,Screen.width,Screen.height);
 		var screenShot = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24,false);
 		screenShot.ReadPixels(rect, 0, 0);
 		screenShot.Apply();
@@ -140,7 +140,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 	IEnumerator ScreenShare()
 	{
 		yield return new WaitForEndOfFrame();
-		Rect rect = new Rect(Screen.width*0,Screen.height*0,Screen.width*1f,Screen.height*1f);
+		Rect rect = new Rect(0,0,Screen.width,Screen.height);
 		var screenShot = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24,false);
 		screenShot.ReadPixels(rect, 0, 0);
 		screenShot.Apply();
@@ -246,31 +246,25 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		// GetTracker returns null for a tracker type that was never initialised, so each type is
 		// stopped only if it exists.
 		if(TrackerManager.Instance.GetTracker<MarkerTracker>()!=null){
-			MarkerTracker markerTracker = TrackerManager.Instance.GetTracker<MarkerTracker>();
-			markerTracker.Stop();
+			TrackerManager.Instance.GetTracker<MarkerTracker>().Stop();
 		}
 		if(TrackerManager.Instance.GetTracker<TextTracker>()!=null){
-			TextTracker textracker = TrackerManager.Instance.GetTracker<TextTracker>();
-			textracker.Stop();
+			TrackerManager.Instance.GetTracker<TextTracker>().Stop();
 		}
 		if(TrackerManager.Instance.GetTracker<ObjectTracker>()!=null){
-			ObjectTracker objectTracker = TrackerManager.Instance.GetTracker<ObjectTracker>();
-			objectTracker.Stop();
+			TrackerManager.Instance.GetTracker<ObjectTracker>().Stop();
 		}
 	}
 	
 	private void startTracker(){
 		if(TrackerManager.Instance.GetTracker<MarkerTracker>()!=null){
-			MarkerTracker markerTracker = TrackerManager.Instance.GetTracker<MarkerTracker>();
-			markerTracker.Start();
+			TrackerManager.Instance.GetTracker<MarkerTracker>().Start();
 		}
 		if(TrackerManager.Instance.GetTracker<TextTracker>()!=null){
-			TextTracker textracker = TrackerManager.Instance.GetTracker<TextTracker>();
-			textracker.Start();
+			TrackerManager.Instance.GetTracker<TextTracker>().Start();
 		}
 		if(TrackerManager.Instance.GetTracker<ObjectTracker>()!=null){
-			ObjectTracker objectTracker = TrackerManager.Instance.GetTracker<ObjectTracker>();
-			objectTracker.Start();
+			TrackerManager.Instance.GetTracker<ObjectTracker>().Start();
 		}
 	}
 
