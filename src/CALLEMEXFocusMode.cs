@@ -187,7 +187,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		VuforiaAbstractBehaviour vba = VuforiaBehaviour.Instance;
 		
 		if (vba){
-			vba.RegisterVuforiaInitializedCallback(started);
+			vba.RegisterVuforiaInitializedCallback(OnVuforiaInitialized);
 			vba.RegisterVuforiaStartedCallback(EnableContinuousAutoFocus);		
 			vba.RegisterOnPauseCallback(OnPause);	
 		}
@@ -196,7 +196,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 	public void UnBind(){
 		VuforiaAbstractBehaviour vba = VuforiaBehaviour.Instance;
 		if(vba){
-			vba.UnregisterVuforiaInitializedCallback(started);
+			vba.UnregisterVuforiaInitializedCallback(OnVuforiaInitialized);
 			vba.UnregisterVuforiaStartedCallback(EnableContinuousAutoFocus);	
 			vba.UnregisterOnPauseCallback(OnPause);	
 		}
@@ -229,7 +229,7 @@ public class CALLEMEXFocusMode : MonoBehaviour
 		}
 	}
 	
-	private void started(){
+	private void OnVuforiaInitialized(){
 		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
 			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")){
 				// The host is told about initialisation before the camera is initialised.
