@@ -29,9 +29,6 @@ public class CALLEMEXNoSceneControl : MonoBehaviour
 	}
 	
 	void OnGUI(){
-		GUIStyle otherButtonStyle = new GUIStyle(GUI.skin.button);
-		otherButtonStyle.fontSize = Mathf.RoundToInt(22f*m_fScaleWidth);
-
 		GUIStyle myButtonStyle=new GUIStyle(GUI.skin.button);
 		myButtonStyle.fontSize = Mathf.RoundToInt(22f*m_fScaleWidth);
 
