@@ -9,11 +9,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test loads a scene as the start does and feeds it the start's commands.
-public class JobTests
+public class SceneTests
 {
 	StringWriter output = new StringWriter();
 
-	public JobTests()
+	public SceneTests()
 	{
 		Console.SetOut(output);
 	}
